@@ -19,7 +19,7 @@ public partial class PageUpdate : ComponentBase
 
     [Parameter]
     public string CustomerId { get; set; }
-    protected CustomerDvo Customer { get; set; }
+    protected CustomerDvo Customer { get; set; } = new CustomerDvo();
 
     /// <summary>
     /// Shared by all instances. Each Id is the value the priority select writes into

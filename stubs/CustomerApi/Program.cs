@@ -1,4 +1,4 @@
-// Stand-in for the customer API: customers kept in memory, loaded at start from customers.json or the file the setting Data names.
+// Stand-in for the customer API: customers in memory, loaded from customers.json or the setting Data.
 using System;
 using System.Collections.Generic;
 using System.IO;

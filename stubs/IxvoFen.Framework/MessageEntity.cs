@@ -1,4 +1,4 @@
-// Stand-in for the IxvoFen message entity: a message for the pages to toast.
+// Stand-in for the IxvoFen message entity.
 using IxvoFen.Framework.Base.Entity.Enum;
 
 namespace IxvoFen.Framework.Base.Entity;

@@ -1,4 +1,4 @@
-// Stand-in for the IxvoFen paging response: where a page stands among all pages.
+// Stand-in for the IxvoFen paging response.
 namespace IxvoFen.Framework.Paging.Provider.Response;
 
 public class MetaData

@@ -13,6 +13,20 @@ using RentaRel.Company.UI.CTM.Customer.Data.DVO.Data;
 
 namespace RentaRel.Company.UI.CTM.Customer.View.Main.Cpn.Code.Pages;
 
+public interface IPageTableServices
+{
+    List<CustomerDvo> Customers { get; }
+    MetaData MetaData { get; }
+    string KeySearch { get; }
+    PagingParameters PageParam { get; }
+    List<MessageEntity> Messages { get; }
+
+    Task OnInitializedAsync();
+    Task OnSearch(string keySearch);
+    Task OnDeleteTask(int deletedId);
+    Task OnPageSelect(int selectedPage);
+}
+
 public class PageTableServices : IPageTableServices
 {
     private readonly HttpClient http;
@@ -26,18 +40,16 @@ public class PageTableServices : IPageTableServices
     public MetaData MetaData { set; get; } = new MetaData();
     public string KeySearch { set; get; }
     public PagingParameters PageParam { set; get; } = new PagingParameters();
-    // Only what the latest call produced, so that the page toasts no message twice.
+    // Only the latest call's messages, so that none is toasted twice.
     public List<MessageEntity> Messages { set; get; } = new List<MessageEntity>();
 
     public async Task OnInitializedAsync()
     {
-        Messages.Clear();
         await LoadCustomers();
     }
 
     public async Task OnSearch(string keySearch)
     {
-        Messages.Clear();
         KeySearch = keySearch;
         PageParam.SearchTerm = keySearch;
         PageParam.PageNumber = 1;
@@ -46,23 +58,22 @@ public class PageTableServices : IPageTableServices
 
     public async Task OnDeleteTask(int deletedId)
     {
-        Messages.Clear();
         var response = await http.DeleteAsync($"api/customers/{deletedId}");
+        await LoadCustomers();
         Messages.Add(response.IsSuccessStatusCode
             ? new MessageEntity { Type = EMessageType.Success, Message = "Đã xóa khách hàng" }
             : new MessageEntity { Type = EMessageType.Error, Message = "Xóa khách hàng thất bại" });
-        await LoadCustomers();
     }
 
     public async Task OnPageSelect(int selectedPage)
     {
-        Messages.Clear();
         PageParam.PageNumber = selectedPage;
         await LoadCustomers();
     }
 
     private async Task LoadCustomers()
     {
+        Messages.Clear();
         var response = await http.GetAsync($"api/customers?pageNumber={PageParam.PageNumber}&pageSize={PageParam.PageSize}"
             + $"&searchTerm={Uri.EscapeDataString(PageParam.SearchTerm ?? "")}");
         Customers = await response.Content.ReadFromJsonAsync<List<CustomerDvo>>();

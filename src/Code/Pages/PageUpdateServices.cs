@@ -8,6 +8,15 @@ using RentaRel.Company.UI.CTM.Customer.Data.DVO.Data;
 
 namespace RentaRel.Company.UI.CTM.Customer.View.Main.Cpn.Code.Pages;
 
+public interface IPageUpdateServices
+{
+    CustomerDvo Customer { get; }
+    List<MessageEntity> Messages { get; }
+
+    Task OnInitializedAsync(string customerId);
+    Task OnUpdateCustomer(CustomerDvo customer);
+}
+
 public class PageUpdateServices : IPageUpdateServices
 {
     private readonly HttpClient http;
@@ -18,7 +27,6 @@ public class PageUpdateServices : IPageUpdateServices
     }
 
     public CustomerDvo Customer { set; get; }
-    // Only what the latest call produced, as in PageTableServices.
     public List<MessageEntity> Messages { set; get; } = new List<MessageEntity>();
 
     public async Task OnInitializedAsync(string customerId)
