@@ -96,6 +96,7 @@ public class PageTests : BunitContext
         table.Find("tbody .btn-danger").Click();
         table.WaitForElement(".modal .btn-danger").Click();
         AssertToast("Xóa khách hàng thất bại");
+        Assert.Equal(2, toasts.FindAll(".blazored-toast-message").Count);
     }
 
     [Fact]

@@ -40,7 +40,6 @@ public class PageTableServices : IPageTableServices
     public MetaData MetaData { set; get; } = new MetaData();
     public string KeySearch { set; get; }
     public PagingParameters PageParam { set; get; } = new PagingParameters();
-    // Only the latest call's messages, so that none is toasted twice.
     public List<MessageEntity> Messages { set; get; } = new List<MessageEntity>();
 
     public async Task OnInitializedAsync()
