@@ -4,6 +4,7 @@ using Blazored.Toast.Services;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
 using IxvoFen.Framework.Display.ExtensionMethods.String;
+using IxvoFen.Framework.Base.Entity.Enum;
 using IxvoFen.Framework.Paging.Provider.Request;
 using IxvoFen.Framework.Paging.Provider.Response;
 using IxvoFen.Framework.Ui.Component.Popups;
@@ -89,10 +90,10 @@ public partial class PageTable : ComponentBase
             {
                 if (message is not null)
                 {
-                    if (message.Type == IxvoFen.Framework.Base.Entity.Enum.EMessageType.Success
+                    if (message.Type == EMessageType.Success
                         && !string.IsNullOrEmpty(message.Message))
                         ToastService.ShowSuccess(message.Message);
-                    else if (message.Type == IxvoFen.Framework.Base.Entity.Enum.EMessageType.Error
+                    else if (message.Type == EMessageType.Error
                              && !string.IsNullOrEmpty(message.Message))
                         ToastService.ShowError(message.Message);
                 }

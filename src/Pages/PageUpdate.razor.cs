@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using Blazored.Toast.Services;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Web;
+using IxvoFen.Framework.Base.Entity.Enum;
 using RentaRel.Company.UI.CTM.Customer.Data.DVO.Data;
 using RentaRel.Company.UI.CTM.Customer.View.Main.Cpn.Code.Pages;
 using RentaRel.Company.UI.CTM.Customer.View.Main.Cpn.Models;
@@ -60,10 +61,10 @@ public partial class PageUpdate : ComponentBase
             {
                 if (message is not null)
                 {
-                    if (message.Type == IxvoFen.Framework.Base.Entity.Enum.EMessageType.Success
+                    if (message.Type == EMessageType.Success
                         && !string.IsNullOrEmpty(message.Message))
                         ToastService.ShowSuccess(message.Message);
-                    else if (message.Type == IxvoFen.Framework.Base.Entity.Enum.EMessageType.Error
+                    else if (message.Type == EMessageType.Error
                              && !string.IsNullOrEmpty(message.Message))
                         ToastService.ShowError(message.Message);
                 }
